@@ -1,5 +1,5 @@
 // Small working replacement for the grid control library: only the types and members that
-// MainPage.xaml.cs and the start call.
+// Page.xaml.cs and the start call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
