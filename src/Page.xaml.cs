@@ -63,7 +63,7 @@ namespace SilverlightApplication1
                 GridViewTableDefinition childTableDefinition = new GridViewTableDefinition();
                 // The child table binds directly to this order's OrderDetails, so the expanded
                 // rows show its line items.
-                childTableDefinition.DataSource = ((Order)e.Data).OrderDetails;
+                childTableDefinition.DataSource = order.OrderDetails;
                 e.ChildTableDefinitions.Add(childTableDefinition);
             }
         }
