@@ -101,11 +101,11 @@ namespace SilverlightApplication1
 
         private void OnDragInfo(object sender, DragDropEventArgs e)
         {
-            if (e.Options.Destination.GetType() == typeof(Telerik.Windows.Controls.GridView.GridViewExpandableRow))
+            if (e.Options.Destination?.GetType() == typeof(Telerik.Windows.Controls.GridView.GridViewExpandableRow))
             {
                 System.Diagnostics.Debugger.Log(0, "drag", "DragInfo GridViewExpandableRow\n");
             }
-            if (e.Options.Destination.GetType() == typeof(Telerik.Windows.Controls.GridView.GridViewRow))
+            if (e.Options.Destination?.GetType() == typeof(Telerik.Windows.Controls.GridView.GridViewRow))
             {
                 System.Diagnostics.Debugger.Log(0, "drag", "DragInfo GridViewRow\n");
             }

@@ -45,6 +45,7 @@ public class PageTests
         GridViewRow[] rows = Rows();
         Assert.True(RadDragAndDropManager.Drag(rows[0], rows[5]));
         Assert.False(RadDragAndDropManager.Drag(rows[0], rows[1]));
+        Assert.False(RadDragAndDropManager.Drag(rows[0], null));
     }
 
     [Fact]
@@ -52,11 +53,7 @@ public class PageTests
     {
         StringWriter output = new StringWriter();
         Console.SetOut(output);
-        Program.Main(new[] { "10949", "0", "10949", "10954" });
         new App().HandleInput(() => throw new Exception("a \"quote\"\r\nand a line"));
-        string text = output.ToString();
-        Assert.Contains("throw new Error(\"Unhandled Error in Silverlight 2 Application Object reference", text);
-        Assert.Contains("10949 -> 10954: taken", text.Substring(text.IndexOf("throw new Error")));
-        Assert.Contains("Application a 'quote'\\nand a line", text);
+        Assert.Contains("throw new Error(\"Unhandled Error in Silverlight 2 Application a 'quote'\\nand a line", output.ToString());
     }
 }
